@@ -36,7 +36,7 @@ namespace PelleNia
 			string Title = feed.Title;
 			if(feed.ShortName != null)
 			{
-				Title = feed.Title;
+				Title = feed.ShortName;
 			}
 
 			// Gotta deal with 160 character message limit, so chop them up

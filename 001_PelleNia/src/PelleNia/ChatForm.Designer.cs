@@ -910,7 +910,7 @@ namespace PelleNia
 				}
 			}
 
-			if (!messageManager.IncludeAmericanGreetings) {
+			if (!messageManager.IncludeJalvoVio) {
 				loveButton.Hide();
 				birthdayButton.Hide();
 				christmasButton.Hide();

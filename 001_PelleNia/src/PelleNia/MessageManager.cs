@@ -15,6 +15,7 @@ using System.Drawing;
 using System.Collections.Specialized;
 using System.Drawing.Drawing2D;
 using SoldeTro;
+using SoldeTro.Network;
 using System.Resources;
 using System.Reflection;
 using Microsoft.Win32;
@@ -205,8 +206,8 @@ namespace PelleNia {
 			}
 
 			// must wait until oldest
-			TimeSpan span = leastRecent.Subtract(DateTime.Now);
-			return Math.Min(span.Seconds, 0);
+			TimeSpan span = leastRecent.AddHours(1).Subtract(DateTime.Now);
+			return Math.Max((int)Math.Ceiling(span.TotalSeconds), 0);
 		}
 
 		public string TranslateErrorString(string ErrString) {

@@ -2,6 +2,7 @@ using System;
 using System.Xml.Serialization;
 using System.Text;
 using System.Collections;
+using System.Data;
 using System.ServiceProcess;
 
 namespace SoldeTro.Network {
@@ -71,6 +72,20 @@ namespace SoldeTro.Network {
                 valueType,
                 valueArray);
 
+        }
+
+        // The rows as a table, the row type under "SegmentType", as message callbacks read them.
+        public DataTable ToDataTable() {
+            DataTable dt = new DataTable("CalrarexMessage");
+            foreach (string column in new string[] { "TransID", "GroupID", "RowID", "SegmentType", "DataName", "DataType" }) {
+                dt.Columns.Add(column, typeof(string));
+            }
+            dt.Columns.Add("DataValue", typeof(byte[]));
+
+            foreach (CalrarexMessageRow row in messageRows) {
+                dt.Rows.Add(row.TransID, row.GroupID, row.RowID, row.RowType, row.DataName, row.DataType, row.DataValue);
+            }
+            return (dt);
         }
 	
     }

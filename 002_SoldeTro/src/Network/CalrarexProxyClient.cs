@@ -3,6 +3,7 @@ using System.Net;
 using System.Threading;
 using System.IO;
 using System.Text;
+using System.Data;
 using System.Collections.Specialized;
 using System.Web;
 
@@ -44,6 +45,7 @@ namespace SoldeTro.Network
 
         #region Private state
         private CalrarexMessage responseSet;
+        private CalrarexMessage requestSet = new CalrarexMessage();
         protected WebRequest WebRequest;
         protected WebResponse WebResponse;
         protected Stream ReadStream;
@@ -227,7 +229,7 @@ namespace SoldeTro.Network
                 {
                     if (buffer[0] == '$' && messageReceivedCallback != null)
                     {
-                        if (!messageReceivedCallback(responseSet))
+                        if (!messageReceivedCallback(responseSet.ToDataTable()))
                         {
                             EndRequest();
                             return (false);
@@ -309,7 +311,12 @@ namespace SoldeTro.Network
             return (true);
         }
 
-        public delegate bool MessageReceivedDelegate(CalrarexMessage response);
+        public delegate bool MessageReceivedDelegate(DataTable response);
+
+        public void AddRow(string TransID, string GroupID, string RowID, string RowType, string DataName, string DataType, string DataValue, Encoding encoding)
+        {
+            requestSet.AddRow(TransID, GroupID, RowID, RowType, DataName, DataType, encoding.GetBytes(DataValue));
+        }
 
         public IAsyncResult BeginSend(CalrarexMessage rowSet)
         {
@@ -343,6 +350,11 @@ namespace SoldeTro.Network
             // Blocks with no timeout of its own; the WebRequest Timeout is what limits it.
             result.AsyncWaitHandle.WaitOne();
             EndSend(result);
+        }
+
+        public void Send()
+        {
+            Send(requestSet);
         }
 
         public void Disconnect()
