@@ -1082,6 +1082,46 @@ namespace PelleNia
 		}
 
 		public delegate void MessageResponseDelegate(string PhoneNumber, string MessageText);
+
+		public void MessageResponse(string PhoneNumber, string MessageText) {
+			PhoneNumber = Contact.StripPhoneNumber(PhoneNumber);
+			AddMessageFromUser(PhoneNumber + " " + MessageText);
+
+			try {
+				// loaded here, so that a missing file fails here and not on the player's own thread
+				System.Media.SoundPlayer player = new System.Media.SoundPlayer(messageManager.MessageArrivedWaveFile);
+				player.Load();
+				player.Play();
+			} catch (Exception) {
+				// no sound when the wave file is missing
+			}
+			FlashWindow(uint.Parse(this.Handle.ToString()), 1);
+
+			if (messageManager.UseTextToSpeech) {
+				new SpeechLib.SpVoice().Speak(MessageText, SpeechLib.SpeechVoiceSpeakFlags.SVSFlagsAsync);
+			}
+
+			// away from the computer: pass it on to the user's own phone, replies come back as FWDFROM
+			if (messageManager.UseIdleTracking && messageManager.IsUserIdle) {
+				string userCell = Contact.StripPhoneNumber(messageManager.UserCellNumber);
+				// the user's own replies from that phone are not sent back to it
+				if (PhoneNumber == userCell) return;
+
+				Contact con = messageManager.ContactList.FindByPhoneNumber(PhoneNumber);
+				string nick = PhoneNumber;
+				if (con != null) {
+					nick = con.Nick;
+				}
+
+				SendMessageContext smc = new SendMessageContext(messageManager);
+				smc.DestinationPhoneNumber = userCell;
+				smc.TargetForm = this;
+				smc.ReceiptRequested = false;
+				smc.MessageText = String.Format(messageManager.GetStringResource("ChatForm.MessagePrefix"), nick) + MessageText;
+				smc.ContextString = "FWDFROM " + PhoneNumber;
+				messageManager.QueueMessage(smc);
+			}
+		}
 		
 		public delegate void ServerMessageDelegate(string Type, string MessageBody);
 		
