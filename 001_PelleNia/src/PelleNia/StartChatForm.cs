@@ -148,23 +148,8 @@ namespace PelleNia
 			messageManager.PaintGradient(this, e);
 		}
 
-		/// <summary>
-		/// Refuses text that GetContactFromString could not turn into a contact: no number or nick
-		/// of a contact, and no valid phone number.
-		/// </summary>
 		private void okButton_Click(object sender, System.EventArgs e)
 		{
-			string text = contactCombo.Text;
-
-			if (messageManager.ContactList.FindByPhoneNumber(text) == null &&
-				messageManager.ContactList.FindByNick(text) == null &&
-				messageManager.IsValidPhoneNumber(text) == null)
-			{
-				MessageBox.Show(this, messageManager.GetStringResource("StartChatForm.UnknownContact"), messageManager.ProductNameString);
-				contactCombo.Focus();
-				return;
-			}
-
 			this.DialogResult = DialogResult.OK;
 			this.Close();
 		}
