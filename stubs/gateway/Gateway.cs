@@ -45,6 +45,7 @@ namespace Gateway {
 		Hashtable lastPoll = new Hashtable();		// phone -> DateTime of its last pickup poll
 		ArrayList outbox = new ArrayList();			// "destination text"
 		object sync = new object();
+		Timer keepAliveTimer;
 
 		static void Main(string[] args) {
 			CalrarexGateway gateway = new CalrarexGateway();
@@ -57,6 +58,9 @@ namespace Gateway {
 			listener.Prefixes.Add("http://127.0.0.1:" + args[0] + "/");
 			listener.Start();
 			Console.WriteLine("Calrarex gateway stand-in listening on http://127.0.0.1:{0}/", args[0]);
+
+			// A lone '=' a minute keeps idle listen replies from timing out on the client's side.
+			gateway.keepAliveTimer = new Timer(new TimerCallback(gateway.KeepAlive), null, 60000, 60000);
 
 			for (;;) {
 				HttpListenerContext context = listener.GetContext();
@@ -268,6 +272,14 @@ namespace Gateway {
 					Row(1, rowType, "CLIENTDATA", "CHAR", Encoding.UTF8.GetBytes(clientData), session.BinData) + "$")) delivered++;
 			}
 			return delivered;
+		}
+
+		void KeepAlive(object state) {
+			ArrayList targets;
+			lock (sync) {
+				targets = new ArrayList(sessions.Values);
+			}
+			foreach (Session session in targets) Write(session, "=");
 		}
 
 		// Writes to a listen session; a session that can't be written to is dropped.
