@@ -82,7 +82,7 @@ namespace SoldeTro.Network
         internal void OnGetRequestStream(IAsyncResult ar) {
             try {
                 StreamWriter writer = new
-                StreamWriter(WebRequest.EndGetRequestStream(asyncState));
+                StreamWriter(WebRequest.EndGetRequestStream(ar));
 
                 writer.Write(postBody);
                 writer.Close();
@@ -96,7 +96,7 @@ namespace SoldeTro.Network
 
         internal void OnGetResponse(IAsyncResult ar) {
             try {
-                WebResponse = WebRequest.EndGetResponse(asyncState);
+                WebResponse = WebRequest.EndGetResponse(ar);
                 ReadStream = WebResponse.GetResponseStream();
 
                 asyncState = ReadStream.BeginRead(readBuffer, 0, readBuffer.Length, new AsyncCallback(OnRead), null);
@@ -109,7 +109,7 @@ namespace SoldeTro.Network
         internal void OnRead(IAsyncResult ar) {
             try {
             
-                int bytesRead = ReadStream.EndRead(asyncState);
+                int bytesRead = ReadStream.EndRead(ar);
 
                 if (bytesRead == 0) {
                     EndRequest();
