@@ -25,10 +25,13 @@ k.SetValue(\"InstantMessengerUrl\", \"http://127.0.0.1:$port/PickupMessages.aspx
 k.SetValue(\"VersionCheckUrl\", \"http://127.0.0.1:$port/{0}/version.txt\");
 k.Close();"
 
-# product.dat sits beside PelleNia.exe, which starts from that folder.
+# product.dat sits beside PelleNia.exe, which starts from that folder. Mono names another Mono
+# process after its runtime binary, so the runtime runs under PelleNia's name: that is what
+# MainForm's second-instance check looks for.
 cd 001_PelleNia/bin/Debug/net48
+cp -f "$(readlink -f "$(command -v mono)")" PelleNia
 if [ -n "${DISPLAY:-}" ]; then
-	mono PelleNia.exe "$@"
+	./PelleNia PelleNia.exe "$@"
 else
-	xvfb-run -a mono PelleNia.exe "$@"
+	xvfb-run -a ./PelleNia PelleNia.exe "$@"
 fi

@@ -1295,6 +1295,11 @@ namespace PelleNia
             }
 			addGroupMenuItem.Visible = messageManager.SupportGroups;
 			messageManager.Reset();
+			// Mono sends no WM_WINDOWPOSCHANGING, so WndProc can't keep the /tray start hidden.
+			if (startHidden)
+			{
+				BeginInvoke(new MethodInvoker(Hide));
+			}
         }
 
         /// <summary>
