@@ -220,7 +220,8 @@ namespace PelleNiaTests
 			string features = "<fixedaccount>false</fixedaccount><supportgroups>true</supportgroups><supportrss>true</supportrss>" +
 				"<supportreminders>true</supportreminders><supporttexttospeech>true</supporttexttospeech><supportunicode>false</supportunicode>" +
 				"<supportpeertopeer>true</supportpeertopeer><idletracking>true</idletracking>";
-			string xml = "<product><internalname>" + buildName + "</internalname><settings>" + features + settings + "</settings>" +
+			// GetSetting reads the first match, so the test's own settings go first.
+			string xml = "<product><internalname>" + buildName + "</internalname><settings>" + settings + features + "</settings>" +
 				"<strings><data name=\"App.RegistryKey\"><value>" + RegistryKey + "</value></data></strings></product>";
 			File.WriteAllText(Path.Combine(Folder, "product.dat"), Convert.ToBase64String(Encoding.UTF8.GetBytes(xml)));
 
