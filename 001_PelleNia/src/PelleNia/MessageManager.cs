@@ -43,6 +43,11 @@ namespace PelleNia {
 		//--------------------------------------------------------------------
 		public string CalrarexAccountIdString {
 			get {
+				return GetAccountIdString(CalrarexAccountString, CalrarexPasswordHash);
+			}
+		}
+
+		public string GetAccountIdString(string AccountString, string PasswordHash) {
 				string assemblyVersionStr = 
 					Assembly.GetExecutingAssembly().GetName().Version.ToString();
 
@@ -50,13 +55,12 @@ namespace PelleNia {
 					",{0},http://download.zimsms.com/pellenia/{1}/update.html,,,,"; 
 	
 				return 
-					CalrarexAccountString + "," + 
+					AccountString + "," + 
 					CalrarexProductCode + 
 					String.Format(urlTemplate, 
 					assemblyVersionStr,
 					GetBuildName().ToLower()) + 
-					CalrarexPasswordHash;			
-			}
+					PasswordHash;			
 		}
 
 		//--------------------------------------------------------------------

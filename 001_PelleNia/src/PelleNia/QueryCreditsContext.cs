@@ -1,6 +1,5 @@
 using System;
 using System.Data;
-using System.Reflection;
 using System.Text;
 using SoldeTro.Network;
 
@@ -22,18 +21,7 @@ namespace PelleNia {
 			try {
 				CalrarexProxyClient calrarexProxy = messageManager.CreateProxyClient();
 
-				// same shape as MessageManager.CalrarexAccountIdString, for this account
-				string assemblyVersionStr =
-					Assembly.GetExecutingAssembly().GetName().Version.ToString();
-				string urlTemplate =
-					",{0},http://download.zimsms.com/pellenia/{1}/update.html,,,,";
-				string accountIdString =
-					AccountId + "," +
-					messageManager.CalrarexProductCode +
-					String.Format(urlTemplate,
-					assemblyVersionStr,
-					messageManager.GetBuildName().ToLower()) +
-					PasswordHash;
+				string accountIdString = messageManager.GetAccountIdString(AccountId, PasswordHash);
 
 				calrarexProxy.AddRow(SerialNumber.ToString(), "0", "0", "QUERY", "ACCOUNTID", "1", accountIdString, Encoding.ASCII);
 				calrarexProxy.messageReceivedCallback = new CalrarexProxyClient.MessageReceivedDelegate(this.CreditsReceived);
