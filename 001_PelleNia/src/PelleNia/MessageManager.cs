@@ -476,7 +476,7 @@ namespace PelleNia {
 				if (UserImport) {
 					MessageBox.Show(ParentForm, String.Format(GetStringResource("MessageManager.ErrorReadingContactList"), ex.Message), ProductNameString);
 				}
-				ContactList = new ContactList();
+				if (!UserImport) ContactList = new ContactList();
 			}			
 		}
 
