@@ -480,7 +480,7 @@ namespace PelleNia {
 				if (UserImport) {
 					MessageBox.Show(ParentForm, String.Format(GetStringResource("MessageManager.ErrorReadingContactList"), ex.Message), ProductNameString);
 				}
-				ContactList = new ContactList();
+				if (!UserImport) ContactList = new ContactList();
 			}			
 		}
 
