@@ -902,6 +902,8 @@ namespace PelleNia {
 							}
 						}
 					}
+					// unclosed, each poll keeps one of the connections to the server that the proxy shares
+					response.Close();
 				} catch(Exception ) {
 				}
 				Thread.Sleep(TimeSpan.FromSeconds(10));
