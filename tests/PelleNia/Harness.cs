@@ -308,6 +308,9 @@ namespace PelleNiaTests
 					Manager.Shutdown();
 					Form.Dispose();
 				});
+				// The aborted listen thread's reply stays open (and a failed version check's too):
+				// closed here, or the run's apps use up the 10 connections PelleNia allows a server.
+				ServicePointManager.FindServicePoint(new Uri("http://127.0.0.1:" + Gateway.Port + "/")).CloseConnectionGroup(null);
 			}
 			Registry.CurrentUser.DeleteSubKeyTree(RegistryKey, false);
 			Environment.CurrentDirectory = Path.GetTempPath();
