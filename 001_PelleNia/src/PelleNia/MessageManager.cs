@@ -379,6 +379,8 @@ namespace PelleNia {
 			}
 		}
 		//-------------------------------------------------
+		// The UI, alert and listen threads all queue messages, and each queued message saves the settings.
+		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Synchronized)]
 		public void WriteSettings() {
 			if (UserNickname == null) return;
 			
