@@ -904,6 +904,8 @@ namespace PelleNia {
 							}
 						}
 					}
+					// Under Mono a response read to its end still holds its connection until closed.
+					response.Close();
 				} catch(Exception ) {
 				}
 				Thread.Sleep(TimeSpan.FromSeconds(10));
