@@ -76,6 +76,15 @@ namespace PelleNiaTests
 			return (T)WaitForForm(f => f is T);
 		}
 
+		// A dialog once its Shown event is past: Mono makes a form visible before its Load has run.
+		public static T WaitForShown<T>() where T : Form
+		{
+			T form = WaitForForm<T>();
+			FieldInfo shown = typeof(Form).GetField("shown_raised", BindingFlags.Instance | BindingFlags.NonPublic);
+			Wait(() => Run(() => (bool)shown.GetValue(form)));
+			return form;
+		}
+
 		// Mono's MessageBox is a form of its own: its text is read and the button named is clicked
 		// (none: the box is closed).
 		public static string AnswerMessageBox(string button = null)
@@ -251,6 +260,9 @@ namespace PelleNiaTests
 		{
 			Form = Ui.Run(() => new MainForm());
 			Manager = Form.messageManager;
+			// A disposed App's listen reply stays open (PelleNia's process exit would end it), and
+			// MessageManager allows 10 connections to a server: the run's Apps get more.
+			ServicePointManager.FindServicePoint(new Uri("http://127.0.0.1:" + Gateway.Port + "/")).ConnectionLimit = 1000;
 			if (show)
 			{
 				Ui.Post(() => Form.Show());
