@@ -1697,7 +1697,11 @@ namespace PelleNia
 					request.PasswordHash = GetMd5Sum(passwordTextBox.Text);
 				}
 
-				request.DoRequest();
+				// Under Mono the request's I/O may resume on the thread that started it, so it must not be
+				// this one, which waits for it.
+				System.Threading.Thread requestThread = new System.Threading.Thread(new System.Threading.ThreadStart(request.DoRequest));
+				requestThread.Start();
+				requestThread.Join();
 
 				this.Cursor = Cursors.Arrow;
 
