@@ -383,6 +383,8 @@ namespace PelleNia {
 			}
 		}
 		//-------------------------------------------------
+		// The UI, alert and listen threads all queue messages, and each queued message saves the settings.
+		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Synchronized)]
 		public void WriteSettings() {
 			if (UserNickname == null) return;
 			
@@ -906,7 +908,7 @@ namespace PelleNia {
 							}
 						}
 					}
-					// unclosed, each poll keeps one of the connections to the server that the proxy shares
+					// Under Mono a response read to its end still holds its connection until closed.
 					response.Close();
 				} catch(Exception ) {
 				}
