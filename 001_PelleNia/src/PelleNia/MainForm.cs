@@ -1275,8 +1275,6 @@ namespace PelleNia
                     }
                     messageManager.WriteSettings();
 
-                    messageManager.Reset();
-
                     QueryCreditsContext qcc = new QueryCreditsContext(messageManager);
                     messageManager.QueueMessage(qcc);
                 }
