@@ -158,6 +158,9 @@ namespace PelleNiaTests
 
 		static Gateway()
 		{
+			// HttpUtility keeps a failure of its first use: a PelleNia thread aborted then (a Dispose
+			// right after Start) would fail every later request of the run.
+			System.Web.HttpUtility.UrlEncode("warm up");
 			Port = FreePort();
 			string accounts = Path.Combine(Path.GetTempPath(), "pellenia-tests-accounts-" + Port);
 			File.WriteAllText(accounts, Account + " " + OptionsForm.GetMd5Sum(Password) + "\n");
