@@ -336,6 +336,43 @@ namespace PelleNiaTests
 			}
 		}
 
+		[DllImport("libX11.so.6")]
+		static extern IntPtr XOpenDisplay(string name);
+		[DllImport("libX11.so.6")]
+		static extern int XResetScreenSaver(IntPtr display);
+		[DllImport("libX11.so.6")]
+		static extern int XCloseDisplay(IntPtr display);
+
+		// The one slow test: nothing sends X input, so the user becomes idle after 5 minutes.
+		[Fact]
+		public void ForwardsToTheCellWhenIdle()
+		{
+			using (App app = new App().Start())
+			{
+				app.Manager.UseIdleTracking = true;
+				app.Manager.UserCellNumber = "5557300099";
+				app.AddContact("Kim", "5557300060");
+				if (app.Manager.IsUserIdle)
+				{
+					// an earlier part of the run let the X server go idle: start its count again
+					IntPtr display = XOpenDisplay(null);
+					XResetScreenSaver(display);
+					XCloseDisplay(display);
+				}
+				Assert.False(app.Manager.IsUserIdle);
+				Gateway.Phone("5557300060", "text=Early");
+				ChatForm chat = WaitForChat(app, "5557300060");
+				Ui.Wait(() => App.ChatText(chat).Contains("Early"));
+
+				Ui.Wait(() => app.Manager.IsUserIdle, 360);
+				Assert.DoesNotContain("5557300099 Kim: Early", Gateway.Outbox);
+				Gateway.Phone("5557300060", "text=While+away");
+				Ui.Wait(() => Sent("5557300099", "Kim: While away"));
+				Gateway.Phone("5557300099", "text=Back+soon");
+				Ui.Wait(() => Sent("5557300060", "Me: Back soon"));
+			}
+		}
+
 		[Theory]
 		[InlineData("See you tomorrow", "c u 2moro")]
 		[InlineData("Monday, 3 January!", "Mon, 3 Jan!")]

@@ -212,7 +212,9 @@ namespace PelleNiaTests
 				Assert.Equal("Please enter a nickname.", Ui.AnswerMessageBox("OK"));
 				Ui.Fill(first, "nickTextBox", "Fixie", "cellNumberTextBox", "5550003333");
 				Ui.Click(first, "okButton");
-				Ui.Wait(() => Ui.Run(() => app.Form.Visible));
+				// The main window's load goes on once the dialog's loop ends and starts the balloon's timer:
+				// disposed before that, the window would get a running timer that fires on it disposed.
+				Ui.Wait(() => Ui.Run(() => ((System.Windows.Forms.Timer)Ui.Field(app.Form, "popupHelpTimer")).Enabled));
 				using (RegistryKey key = Settings(app))
 				{
 					// A fixed account isn't the user's to store.
@@ -292,7 +294,8 @@ namespace PelleNiaTests
 				{
 					Thread.Sleep(2000);
 				}
-				Assert.False(Ui.Run(() => Application.OpenForms.Cast<Form>().Any(f => f.GetType().Name == "MessageBoxForm")));
+				// The box belongs to the update check's thread, which closes it in its own time.
+				Ui.Wait(() => !Ui.Run(() => Application.OpenForms.Cast<Form>().Any(f => f.GetType().Name == "MessageBoxForm")));
 				Assert.True(Ui.Run(() => app.Form.Visible));
 			}
 		}
