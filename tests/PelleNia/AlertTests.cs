@@ -4,7 +4,6 @@ using System.IO;
 using System.Linq;
 using System.Net;
 using System.Reflection;
-using System.Runtime.InteropServices;
 using System.Runtime.Serialization;
 using System.Text;
 using System.Threading;
@@ -39,21 +38,6 @@ namespace PelleNiaTests
 		{
 			return ((Queue)Ui.Field(manager, "queuedMessages")).Cast<SendMessageContext>()
 				.Select(m => m.DestinationPhoneNumber + " " + m.MessageText).ToArray();
-		}
-
-		[DllImport("libX11.so.6")]
-		static extern IntPtr XOpenDisplay(IntPtr name);
-		[DllImport("libX11.so.6")]
-		static extern int XResetScreenSaver(IntPtr display);
-		[DllImport("libX11.so.6")]
-		static extern int XCloseDisplay(IntPtr display);
-
-		// What a key press does to the X server's idle time (xset s reset), for runs past 5 minutes.
-		static void UserIsActive()
-		{
-			IntPtr display = XOpenDisplay(IntPtr.Zero);
-			XResetScreenSaver(display);
-			XCloseDisplay(display);
 		}
 
 		static Thread AlertPass(MessageManager manager)
@@ -208,7 +192,7 @@ namespace PelleNiaTests
 
 				RssFeed feed = new RssFeed();
 				feed.ShortName = "News";
-				UserIsActive();
+				Ui.UserIsActive();
 				Assert.False(app.Manager.IsUserIdle);
 				Alerts(app.Manager)(feed, "Item", "held back", DateTime.Now);
 				Assert.Empty(Queued(app.Manager));

@@ -2,7 +2,6 @@ using System;
 using System.Diagnostics;
 using System.Globalization;
 using System.IO;
-using System.Runtime.InteropServices;
 using System.Text.RegularExpressions;
 using System.Threading;
 using System.Windows.Forms;
@@ -336,13 +335,6 @@ namespace PelleNiaTests
 			}
 		}
 
-		[DllImport("libX11.so.6")]
-		static extern IntPtr XOpenDisplay(string name);
-		[DllImport("libX11.so.6")]
-		static extern int XResetScreenSaver(IntPtr display);
-		[DllImport("libX11.so.6")]
-		static extern int XCloseDisplay(IntPtr display);
-
 		// The one slow test: nothing sends X input, so the user becomes idle after 5 minutes.
 		[Fact]
 		public void ForwardsToTheCellWhenIdle()
@@ -355,9 +347,7 @@ namespace PelleNiaTests
 				if (app.Manager.IsUserIdle)
 				{
 					// an earlier part of the run let the X server go idle: start its count again
-					IntPtr display = XOpenDisplay(null);
-					XResetScreenSaver(display);
-					XCloseDisplay(display);
+					Ui.UserIsActive();
 				}
 				Assert.False(app.Manager.IsUserIdle);
 				Gateway.Phone("5557300060", "text=Early");

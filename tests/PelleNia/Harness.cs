@@ -4,6 +4,7 @@ using System.IO;
 using System.Net;
 using System.Net.Sockets;
 using System.Reflection;
+using System.Runtime.InteropServices;
 using System.Text;
 using System.Threading;
 using System.Windows.Forms;
@@ -103,6 +104,21 @@ namespace PelleNiaTests
 				}
 				return text;
 			});
+		}
+
+		[DllImport("libX11.so.6")]
+		static extern IntPtr XOpenDisplay(IntPtr name);
+		[DllImport("libX11.so.6")]
+		static extern int XResetScreenSaver(IntPtr display);
+		[DllImport("libX11.so.6")]
+		static extern int XCloseDisplay(IntPtr display);
+
+		// What a key press does to the X server's idle time (xset s reset), for runs past 5 minutes.
+		public static void UserIsActive()
+		{
+			IntPtr display = XOpenDisplay(IntPtr.Zero);
+			XResetScreenSaver(display);
+			XCloseDisplay(display);
 		}
 
 		public static void Wait(Func<bool> done, int seconds = 20)
