@@ -4,6 +4,7 @@ using System.Linq;
 using System.Net;
 using System.Net.Sockets;
 using System.Text;
+using System.Threading;
 using System.Threading.Tasks;
 using SoldeTro.Network;
 using Xunit;
@@ -34,13 +35,14 @@ namespace SoldeTroTests
 			DataSet request = client.CreatePacketDS();
 			client.AddRow(request, "7", "0", "1", "QUERY", "GREETING", "CHAR", "hello", Encoding.ASCII);
 			client.AddRow(request, "7", "0", "2", "QUERY", "NAME", "UCS2", "Pellé", Encoding.Unicode);
-			Task<DataSet> reply = Task.Run(() => client.Transaction(s, request));
 
 			Socket accepted = server.Accept(listen, 0, 1000);
-			// Accept hands back a non-blocking socket; the reader below waits for whole rows.
-			accepted.Blocking = true;
 			accepted.ReceiveTimeout = 5000;
-			DataSet got = server.ConnectorGetMessageS(accepted);
+			// The accepted side reads before the client has sent, and waits for the whole message.
+			Task<DataSet> read = Task.Run(() => server.ConnectorGetMessageS(accepted));
+			Thread.Sleep(300);
+			Task<DataSet> reply = Task.Run(() => client.Transaction(s, request));
+			DataSet got = read.Result;
 			// The second field carries the value's byte count, so it comes back as the group id.
 			Assert.Equal("7,5,1,QUERY,GREETING,CHAR,hello;7,10,2,QUERY,NAME,UCS2,Pellé", Rows(got));
 
@@ -50,6 +52,15 @@ namespace SoldeTroTests
 			Assert.Equal("7,5,1,REPLY,ECHO,CHAR,hello", Rows(reply.Result));
 			client.Disconnect(s);
 			server.Disconnect(accepted);
+			server.Disconnect(listen);
+		}
+
+		[Fact]
+		public void ListenOnAPortInUseGivesNull()
+		{
+			Calrarex1202 server = new Calrarex1202();
+			Socket listen = server.Listen(0, 0);
+			Assert.Null(server.Listen(((IPEndPoint)listen.LocalEndPoint).Port, 1));
 			server.Disconnect(listen);
 		}
 

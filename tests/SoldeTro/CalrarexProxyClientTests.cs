@@ -103,5 +103,38 @@ namespace SoldeTroTests
 		{
 			Assert.Equal(expected, Send(reply, false, "hi", Encoding.UTF8));
 		}
+
+		// One client, three sends: an error is raised by its own send only, and a proxy that never
+		// answers fails the send once the client's Timeout is past.
+		[Fact]
+		public void EachSendRaisesItsOwnErrorAndAStalledProxyTimesOut()
+		{
+			string url = "http://127.0.0.1:" + Loopback.FreePort() + "/proxy/";
+			HttpListener http = new HttpListener();
+			http.Prefixes.Add(url);
+			http.Start();
+			Task server = Task.Run(() => {
+				foreach (string reply in new string[] { "ERR&ERR&No devices", "DONE&DONE&" })
+				{
+					HttpListenerContext ctx = http.GetContext();
+					byte[] b = Encoding.ASCII.GetBytes(reply);
+					ctx.Response.OutputStream.Write(b, 0, b.Length);
+					ctx.Response.Close();
+				}
+				http.GetContext();
+			});
+
+			CalrarexProxyClient client = new CalrarexProxyClient();
+			client.ProxyServerUrl = url;
+			client.Timeout = 2000;
+			client.AddRow("1", "0", "1", "QUERY", "ACCOUNTID", "1", "tester", Encoding.ASCII);
+			Assert.Equal("No devices", Assert.Throws<Exception>(() => client.Send()).Message);
+			client.Send();
+			Task stalled = Task.Run(() => client.Send());
+			Assert.True(((IAsyncResult)stalled).AsyncWaitHandle.WaitOne(10000), "Send did not return");
+			Assert.Equal(WebExceptionStatus.Timeout, ((WebException)stalled.Exception.InnerException).Status);
+			server.Wait(5000);
+			http.Close();
+		}
 	}
 }

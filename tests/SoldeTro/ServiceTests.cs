@@ -151,5 +151,22 @@ namespace SoldeTroTests
 			Assert.EndsWith("] new" + Environment.NewLine, Read(log));
 			Assert.DoesNotContain("old", Read(log));
 		}
+
+		// A rollover that can't move the log (a folder holds the day's name) goes on in the same file.
+		[Fact]
+		public void LogKeepsWritingWhenTheRolloverCannotMoveIt()
+		{
+			File.WriteAllText(log, "old\n");
+			DateTime yesterday = DateTime.Now.AddDays(-1);
+			File.SetLastWriteTime(log, yesterday);
+			Directory.CreateDirectory(Path.Combine(dir, "svc." + yesterday.ToString("yyyyMMdd") + ".log"));
+
+			LogFileTraceListener listener = new LogFileTraceListener(log);
+			listener.WriteLine("new");
+			listener.WriteLine("newer");
+			Assert.StartsWith("old\n", Read(log));
+			Assert.Contains("] new" + Environment.NewLine, Read(log));
+			Assert.EndsWith("] newer" + Environment.NewLine, Read(log));
+		}
 	}
 }

@@ -276,8 +276,14 @@ namespace SoldeTro.Network
                         new Socket(ep.AddressFamily, SocketType.Stream,
                         ProtocolType.Tcp);
 
-                    // Attempt the connect.
-                    tempSocket.Connect(ep);
+                    // Attempt the connect; an address that refuses leaves the next one to try.
+                    try {
+                        tempSocket.Connect(ep);
+                    } catch (SocketException e) {
+                        Console.Write (e.ToString());
+                        tempSocket.Close();
+                        continue;
+                    }
 
                     // If the socket is connected, we break out of the for statement,
                     // leaving the last connection open.
@@ -342,6 +348,11 @@ namespace SoldeTro.Network
                 } catch (System.Security.SecurityException) {
                 }
             }// for
+            // Null when no try could bind, as Connect and Accept give null on failure.
+            if (!listenSocket.IsBound) {
+                listenSocket.Close();
+                return (null);
+            }
             return (listenSocket);
         }
         /// <summary>
@@ -359,7 +370,8 @@ namespace SoldeTro.Network
                     do{
                         acceptSocket = listenSocket.Accept();
                     } while (!acceptSocket.Connected);
-                    acceptSocket.Blocking = false;
+                    // Left blocking, so the readers wait for the client's bytes and Send takes all of a message.
+                    acceptSocket.Blocking = true;
                     bool pollresult = false;
                     if(!(pollresult = listenSocket.Poll(iTimeoutInterval, SelectMode.SelectWrite))){
                         if(!(pollresult = listenSocket.Poll(iTimeoutInterval, SelectMode.SelectRead))){

@@ -322,6 +322,7 @@ namespace SoldeTro.Network
         {
 
             asyncResult = new CalrarexProxyClientAsyncResult();
+            toThrow = null;
             postBody = EncodeRowsForPost(rowSet);
 
             WebRequest = System.Net.WebRequest.Create(ProxyServerUrl);
@@ -347,8 +348,12 @@ namespace SoldeTro.Network
         public void Send(CalrarexMessage rowSet)
         {
             IAsyncResult result = BeginSend(rowSet);
-            // Blocks with no timeout of its own; the WebRequest Timeout is what limits it.
-            result.AsyncWaitHandle.WaitOne();
+            // The WebRequest Timeout does not limit asynchronous calls, so the wait takes it (-1: none).
+            if (!result.AsyncWaitHandle.WaitOne(Timeout))
+            {
+                WebRequest.Abort();
+                throw new WebException("The request timed out.", WebExceptionStatus.Timeout);
+            }
             EndSend(result);
         }
 

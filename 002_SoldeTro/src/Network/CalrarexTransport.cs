@@ -145,12 +145,13 @@ namespace SoldeTro.Network
 		public void Connect(string hostName, int port) 
 		{
 			IAsyncResult connectRes = BeginConnect(hostName, port);
-			// Waits up to 30 seconds; on success EndConnect is never called here, so connect
-			// errors surface on the first send or receive.
+			// Waits up to 30 seconds; the handle is set on failure too, so EndConnect raises a
+			// refused or failed connect here.
 			if (!connectRes.AsyncWaitHandle.WaitOne(TimeSpan.FromSeconds(30), false))
 			{
 				throw new Exception("CalrarexTransport.Connect: Timeout connecting to " + hostName + " port " + port.ToString());
 			}
+			EndConnect(connectRes);
 		}
 
 		public void Listen(int port, int iRetries)
@@ -164,6 +165,7 @@ namespace SoldeTro.Network
 			}
 			catch (Exception)
 			{
+				if (socket != null) socket.Close();
 				socket = null;
 				throw;
 			}

@@ -81,7 +81,7 @@ namespace SoldeTro.Services
 				{
 					return;
 				}
-				logWriter.WriteLine(str);
+				logWriter.Write(str);
 			}
 		}
 
@@ -123,8 +123,15 @@ namespace SoldeTro.Services
 					
 					logWriter.Close();
 					
-					// and move this file out of the way
-					File.Move(logFileName, newFile);
+					// and move this file out of the way; when the move fails the same file is
+					// reopened, and the move is tried again on the next write
+					try
+					{
+						File.Move(logFileName, newFile);
+					}
+					catch (Exception)
+					{
+					}
 
 					OpenLogFile();
 				}
