@@ -123,9 +123,10 @@ namespace PelleNiaTests
 				Assert.Equal("555-123-4567", ann.PhoneNumber);
 				Assert.Contains("Nick=\"Ann\"", Saved(app));
 
-				// Edit: a new number and a picture through the browse button's file dialog.
-				string picture = Path.Combine(Directory.CreateDirectory(Path.Combine(app.Folder, "pictures")).FullName, "ann.png");
-				using (Bitmap bitmap = new Bitmap(40, 20)) bitmap.Save(picture, ImageFormat.Png);
+				// Edit: a new number and a picture (a palette GIF) through the browse button's file
+				// dialog; the picture is scaled again when the window is resized.
+				string picture = Path.Combine(Directory.CreateDirectory(Path.Combine(app.Folder, "pictures")).FullName, "ann.gif");
+				using (Bitmap bitmap = new Bitmap(40, 20)) bitmap.Save(picture, ImageFormat.Gif);
 				Select(app, Node(app, 0, "Ann"));
 				Ui.Post(() => Ui.Call(app.Form, "editContactMenuItem_Click", null, null));
 				ecf = Ui.WaitForForm<EditContactForm>();
@@ -133,6 +134,7 @@ namespace PelleNiaTests
 				Ui.Post(() => ((Button)Ui.Field(ecf, "contactImageSelectButton")).PerformClick());
 				AnswerFileDialog(picture);
 				Ui.Wait(() => Ui.Run(() => ((PictureBox)Ui.Field(ecf, "contactImagePictureBox")).Image != null));
+				Ui.Run(() => ecf.Width += 40);
 				Ui.Fill(ecf, "cellNumberTextBox", "555-123-9999");
 				Ok(ecf);
 				Ui.Wait(() => Saved(app).Contains("555-123-9999"));
@@ -266,6 +268,9 @@ namespace PelleNiaTests
 				Ui.Wait(() => Node(app, 1, "Rob", "Team") != null);
 				Assert.Equal(new[] { "Ann", "Rob" }, Members(team));
 				Assert.Contains("<string>Rob</string>", Saved(app));
+				// A member's own node can't be renamed, by a slow click or otherwise.
+				Ui.Run(() => Node(app, 1, "Ann", "Team").BeginEdit());
+				Assert.False(Ui.Run(() => Node(app, 1, "Ann", "Team").IsEditing));
 
 				// The group chat sends to each member with the group in CLIENTDATA, so a reply comes
 				// back to the group chat.

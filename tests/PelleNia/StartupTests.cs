@@ -288,13 +288,15 @@ namespace PelleNiaTests
 				Assert.Equal("/pellenia/version.txt?current=" + Version, server.Request);
 				if (asks)
 				{
+					// The box is the window's own, on the UI thread, not the check's thread.
+					Form box = Ui.WaitForForm(f => f.GetType().Name == "MessageBoxForm");
+					Assert.False(Ui.Run(() => box.InvokeRequired));
 					Assert.Equal("A new version of PelleNia is available. Do you want to download it now?", Ui.AnswerMessageBox("No"));
 				}
 				else
 				{
 					Thread.Sleep(2000);
 				}
-				// The box belongs to the update check's thread, which closes it in its own time.
 				Ui.Wait(() => !Ui.Run(() => Application.OpenForms.Cast<Form>().Any(f => f.GetType().Name == "MessageBoxForm")));
 				Assert.True(Ui.Run(() => app.Form.Visible));
 			}

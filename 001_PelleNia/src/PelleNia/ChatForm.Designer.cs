@@ -969,7 +969,7 @@ namespace PelleNia
 			String chattingWithText = messageManager.GetStringResource("ChatForm.ChattingWith");
 			SetChattingWithLabel(String.Format(chattingWithText, chattingWithNickList));
 			
-			messageManager.ChatForms.Add(this);
+			lock(messageManager.ChatForms.SyncRoot) messageManager.ChatForms.Add(this);
 			UpdateCharsRemainingLabel();
 
 			// load up the contact icon, if it is there
@@ -982,7 +982,7 @@ namespace PelleNia
 
 		private void SetChattingWithLabel(String labelText) {
 			
-			chattingWithLabel.CreateGraphics();
+			chattingWithLabel.CreateGraphics().Dispose();
 			chattingWithToolTip.SetToolTip(chattingWithLabel, labelText);
 
             chattingWithLabel.Text = labelText;
@@ -996,9 +996,8 @@ namespace PelleNia
 				try {
 					Contact con = (Contact)ChattingWith[0];
 					if(con.ContactImage != null && con.ContactImage.Length > 0) {
-						FileStream fs = new FileStream(con.ContactImage, FileMode.Open, FileAccess.Read);
-						Image image = Image.FromStream(fs);
-						fs.Close();
+						// The image reads its stream for as long as it lives: a copy of the file in memory.
+						Image image = Image.FromStream(new MemoryStream(File.ReadAllBytes(con.ContactImage)));
 						EditContactForm.ScaleImageToPictureBox(logoPictureBox, image);
 						imageLoaded = true;
 					}
@@ -1035,7 +1034,7 @@ namespace PelleNia
 		
 		private void ChatForm_Closing(object sender, System.ComponentModel.CancelEventArgs e)
 		{
-			messageManager.ChatForms.Remove(this);
+			lock(messageManager.ChatForms.SyncRoot) messageManager.ChatForms.Remove(this);
 		}
 
 		private void AddToChatHistory(string Msg) {

@@ -88,7 +88,6 @@ namespace PelleNia
 			if(Members == null)
 			{
 				Members = new StringCollection();
-				return;
 			}
 			 
 			Members.Add(memberName);

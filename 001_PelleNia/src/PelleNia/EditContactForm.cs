@@ -627,9 +627,9 @@ namespace PelleNia
 				// imagePath keeps the path it was given.
 				try
 				{
-					FileStream fs = new FileStream(imagePath, FileMode.Open, FileAccess.Read);
-					contactImage = Image.FromStream((Stream)fs);
-					fs.Close();
+					// The image reads its stream for as long as it lives, so it gets a copy of the
+					// file in memory, and the file is closed at once.
+					contactImage = Image.FromStream(new MemoryStream(File.ReadAllBytes(imagePath)));
 					ScaleImageToPictureBox(this.contactImagePictureBox, this.contactImage);
 					removeImageButton.Enabled = true;
 				}
@@ -657,10 +657,13 @@ namespace PelleNia
 				// Fix the picture's height, adjust its width
 				newW = pbH;
 			}
-			Image temp = new Bitmap(newH, newW, SrcImage.PixelFormat);
+			// The copy takes the default 32-bit format: an indexed one (a palette GIF or PNG) can't
+			// be drawn on.
+			Image temp = new Bitmap(newH, newW);
 			Graphics g = Graphics.FromImage(temp);
 
 			g.DrawImage(SrcImage, 0, 0, newH, newW);
+			g.Dispose();
 
 			DestPictureBox.Image = temp;
 		}
@@ -677,6 +680,7 @@ namespace PelleNia
 				imagePath = ofd.FileName;
 				LoadContactImage();
 			}
+			ofd.Dispose();
 		}
 
 		private void EditContactForm_SizeChanged(object sender, System.EventArgs e)

@@ -743,6 +743,7 @@ namespace PelleNia
                     messageManager.BackgroundGradients[1],
                     15F, true);
                 e.Graphics.FillRectangle(lgb, 0, 0, Width, Height);
+                lgb.Dispose();
             }
         }
 
@@ -934,6 +935,10 @@ namespace PelleNia
 						}
 						else
 						{
+							if (chatForm.WindowState == FormWindowState.Minimized)
+							{
+								chatForm.WindowState = FormWindowState.Normal;
+							}
 							chatForm.BringToFront();
 							chatForm.Focus();
 						}
@@ -961,6 +966,7 @@ namespace PelleNia
                 messageManager.WriteSettings();
                 PopulateMainTree();
             }
+            ecf.Dispose();
         }
 
         private void createGroupButton_Click(object sender, System.EventArgs e)
@@ -1101,8 +1107,8 @@ namespace PelleNia
 
         private void mainTree_BeforeLabelEdit(object sender, System.Windows.Forms.NodeLabelEditEventArgs e)
         {
-            // The two root nodes cannot be renamed.
-            if (e.Node.Parent == null)
+            // The two root nodes cannot be renamed, nor a group's member, which names a contact.
+            if (e.Node.Parent == null || IsGroupMemberNode(e.Node))
             {
                 e.CancelEdit = true;
             }
@@ -1470,6 +1476,7 @@ namespace PelleNia
         /// </summary>
         private void AutoUpdateThreadEntry()
         {
+            System.Net.WebResponse response = null;
             try
             {
                 string currentVersionString = System.Reflection.Assembly.GetExecutingAssembly().GetName().Version.ToString();
@@ -1481,7 +1488,7 @@ namespace PelleNia
                 versionUrl = String.Format(versionUrl, evalPropertiesFile);
                 versionUrl = versionUrl + "?current=" + currentVersionString;
                 System.Net.WebRequest request = System.Net.WebRequest.Create(versionUrl);
-                System.Net.WebResponse response = request.GetResponse();
+                response = request.GetResponse();
                 System.IO.StreamReader reader = new System.IO.StreamReader(response.GetResponseStream());
                 string updateUrl = null;
                 bool foundNewer = false;
@@ -1517,35 +1524,45 @@ namespace PelleNia
                 }
                 if (foundNewer)
                 {
-                    if (WindowState == FormWindowState.Minimized)
+                    // The offer drives the window and its message box, so it runs on the window's own thread.
+                    Invoke(new MethodInvoker(delegate
                     {
-                        WindowState = FormWindowState.Normal;
-                    }
-                    SetForegroundWindow(uint.Parse(this.Handle.ToString()));
-                    BringToFront();
-                    Focus();
-                    DialogResult result = System.Windows.Forms.MessageBox.Show(this, String.Format(
-                        messageManager.GetStringResource("MainForm.AutoUpdateMessage"),
-                        messageManager.ProductNameString),
-                        String.Format(messageManager.GetStringResource("MainForm.AutoUpdateCaption"), messageManager.ProductNameString),
-                        MessageBoxButtons.YesNo);
-                    if (result == DialogResult.Yes)
-                    {
-                        Uri updateUri = new Uri(updateUrl);
-                        // Only an http or https address is opened. The app quits only in that
-                        // case.
-                        if (updateUri.Scheme == Uri.UriSchemeHttp || updateUri.Scheme == Uri.UriSchemeHttps)
+                        if (WindowState == FormWindowState.Minimized)
                         {
-                            System.Diagnostics.Process.Start(updateUri.AbsoluteUri);
-                            reallyQuit = true;
-                            Close();
+                            WindowState = FormWindowState.Normal;
                         }
-                    }
-
+                        SetForegroundWindow(uint.Parse(this.Handle.ToString()));
+                        BringToFront();
+                        Focus();
+                        DialogResult result = System.Windows.Forms.MessageBox.Show(this, String.Format(
+                            messageManager.GetStringResource("MainForm.AutoUpdateMessage"),
+                            messageManager.ProductNameString),
+                            String.Format(messageManager.GetStringResource("MainForm.AutoUpdateCaption"), messageManager.ProductNameString),
+                            MessageBoxButtons.YesNo);
+                        if (result == DialogResult.Yes)
+                        {
+                            Uri updateUri = new Uri(updateUrl);
+                            // Only an http or https address is opened. The app quits only in that
+                            // case.
+                            if (updateUri.Scheme == Uri.UriSchemeHttp || updateUri.Scheme == Uri.UriSchemeHttps)
+                            {
+                                System.Diagnostics.Process.Start(updateUri.AbsoluteUri);
+                                reallyQuit = true;
+                                Close();
+                            }
+                        }
+                    }));
                 }
             }
             catch (Exception)
             {
+            }
+            finally
+            {
+                if (response != null)
+                {
+                    response.Close();
+                }
             }
         }
 
@@ -1557,6 +1574,7 @@ namespace PelleNia
             {
                 autoUpdateTimer.Stop();
                 Thread t = new Thread(new ThreadStart(this.AutoUpdateThreadEntry));
+                t.IsBackground = true;
                 t.Start();
             }
         }

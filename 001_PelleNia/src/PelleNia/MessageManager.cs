@@ -113,6 +113,7 @@ namespace PelleNia {
 				brandingDoc = new XmlDocument();
 				StreamReader sr = File.OpenText("product.dat");
 				string s = sr.ReadToEnd();
+				sr.Close();
 				string s2 = Encryption.Decrypt(s);				
 				brandingDoc.LoadXml(s2);
 			} catch (Exception) {
@@ -418,6 +419,7 @@ namespace PelleNia {
 			if (SupportUnicode) app.SetValue("UseUnicode", (UseUnicode?1:0));
 			if (SupportIdleTracking) app.SetValue("UseIdleTracking", (UseIdleTracking?1:0));
 			if (SupportPeerToPeer) app.SetValue("InstantMessengerUrl", InstantMessengerUrl);
+			app.Close();
 
 			WriteContactsToFile(GetContactListPath());
 			WriteRemindersToFile(GetReminderListPath());
@@ -433,8 +435,9 @@ namespace PelleNia {
 				tw = new StreamWriter(Filename);
 				serializer.Serialize(tw, Reminders);
 				tw.Close();
-			} catch (Exception  ) {
+			} catch (Exception ex) {
 				if (tw!=null) tw.Close();
+				MessageBox.Show(ParentForm, String.Format(GetStringResource("MessageManager.ErrorWritingReminderList"), ex.Message), ProductNameString);
 			}
 		}
 
@@ -452,9 +455,10 @@ namespace PelleNia {
 		}
 
 		public void ReadContactsFromFile(String Filename, bool UserImport) {
+			TextReader reader=null;
 			try {
 				XmlSerializer serializer = new XmlSerializer(typeof(ContactList));
-				TextReader reader = new StreamReader(Filename);
+				reader = new StreamReader(Filename);
 				ContactList Temp = (ContactList)serializer.Deserialize(reader);
 				reader.Close();
 				if (UserImport) {
@@ -479,6 +483,7 @@ namespace PelleNia {
 					ContactList = Temp;
 				}
 			} catch (Exception ex) {
+				if (reader!=null) reader.Close();
 				if (UserImport) {
 					MessageBox.Show(ParentForm, String.Format(GetStringResource("MessageManager.ErrorReadingContactList"), ex.Message), ProductNameString);
 				}
@@ -487,12 +492,14 @@ namespace PelleNia {
 		}
 
 		public void ReadRemindersFromFile(string Filename) {
+			TextReader reader=null;
 			try {
 				XmlSerializer serializer = new XmlSerializer(typeof(ReminderList));
-				TextReader reader = new StreamReader(Filename);
+				reader = new StreamReader(Filename);
 				Reminders = (ReminderList)serializer.Deserialize(reader);
 				reader.Close();
 			} catch (Exception  ) {
+				if (reader!=null) reader.Close();
 				Reminders = new ReminderList();
 			}			
 		}
@@ -567,7 +574,7 @@ namespace PelleNia {
 		}
 		//--------------------------------------------------------------------
 		public void QueueMessage(MessageContext mc) {
-			mc.SerialNumber = nextAvailableSerialNumber++;
+			mc.SerialNumber = Interlocked.Increment(ref nextAvailableSerialNumber) - 1;
 			WriteSettings();		
 			lock(queuedMessages.SyncRoot) {
 				queuedMessages.Enqueue(mc);
@@ -964,6 +971,7 @@ namespace PelleNia {
 			if (form.ClientRectangle.Width > 10) {
 				LinearGradientBrush brush = new LinearGradientBrush(form.ClientRectangle, this.BackgroundGradients[0], this.BackgroundGradients[1], 15.0f, true);				
 				e.Graphics.FillRectangle(brush, 0, 0, form.Width, form.Height);
+				brush.Dispose();
 			}
 		}
 		ResourceManager resourceManager;
@@ -1014,9 +1022,11 @@ namespace PelleNia {
 
 		//--------------------------------------------------------------------
 		public ChatForm FindChatFormForContact(Contact c) {
-			foreach(ChatForm w in this.ChatForms) {
-				if (w.ChattingWith.Contains(c) && w.ChattingWith.Count==1) {
-					return w;
+			lock(ChatForms.SyncRoot) {
+				foreach(ChatForm w in this.ChatForms) {
+					if (w.ChattingWith.Contains(c) && w.ChattingWith.Count==1) {
+						return w;
+					}
 				}
 			}
 			return null;

@@ -1468,6 +1468,7 @@ namespace PelleNia
 
 				PopulateContactList();
 			}
+			form.Dispose();
 		}
 
 		private void contactsPage_Paint(object sender, System.Windows.Forms.PaintEventArgs e)
@@ -1640,7 +1641,10 @@ namespace PelleNia
 			System.Drawing.Drawing2D.LinearGradientBrush brush = new System.Drawing.Drawing2D.LinearGradientBrush(ClientRectangle, workGradients[0], workGradients[1], 15f, true);
 
 			graphics.FillRectangle(brush, 0, 0, gradientPreviewBox.Width, gradientPreviewBox.Height);
+			brush.Dispose();
+			graphics.Dispose();
 
+			if (gradientPreviewBox.Image != null) gradientPreviewBox.Image.Dispose();
 			gradientPreviewBox.Image = bitmap;
 		}
 
@@ -1717,6 +1721,7 @@ namespace PelleNia
 			catch (Exception)
 			{
 				this.Cursor = Cursors.Arrow;
+				testResultsLabel.Text = messageManager.GetStringResource("OptionsForm.TestResultsFailed");
 			}
 		}
 

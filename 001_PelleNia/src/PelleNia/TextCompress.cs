@@ -74,6 +74,7 @@ namespace PelleNia
         string[] fields = Line.Split(' ');
         if (LowerWord == fields[0])
         {
+          CompressionFile.Close();
           return fields[1];
         }
       }
@@ -130,13 +131,13 @@ namespace PelleNia
             break;
           }
         }
-        // Suffix is built from the last character inwards, so "hi?!" comes back as "hi!?".
+        // Suffix is built from the last character inwards, each one put in front, so "hi?!" keeps "?!".
         while (Word.Length > 0)
         {
           char c = Word[Word.Length-1];
           if (Char.IsPunctuation(c))
           {
-            Suffix = Suffix + new String(c,1);
+            Suffix = new String(c,1) + Suffix;
             Word = Word.Substring(0, Word.Length-1);
           }
           else
@@ -168,7 +169,10 @@ namespace PelleNia
       }
 
       string FinalResult = Result.ToString();
-      FinalResult = FinalResult.Replace("  "," "); // Replace all double spaces by a single space.
+      while (FinalResult.IndexOf("  ") >= 0)
+      {
+        FinalResult = FinalResult.Replace("  "," "); // Replace all double spaces by a single space.
+      }
       return FinalResult; 
 
     }
