@@ -458,7 +458,8 @@ namespace SoldeTro.Network
                 // sent.
                 byte[] all = msg.GetBuffer();
 
-                // Any exception, including a partial send, is reported only as false.
+                // Any exception is reported only as false; on a blocking socket, as Accept gives,
+                // Send returns once the whole message is taken.
                 socket.Send(all, (int)msg.Length, SocketFlags.None);
 
             } catch(SocketException){
