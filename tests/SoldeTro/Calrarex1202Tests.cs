@@ -20,7 +20,7 @@ namespace SoldeTroTests
 				((string)r["datatype"] == "UCS2" ? Encoding.Unicode : Encoding.ASCII).GetString((byte[])r["datavalue"]))));
 		}
 
-		// Job 20: a request DataSet goes out through Transaction, the listening side reads it
+		// A request DataSet goes out through Transaction, the listening side reads it
 		// and answers, and the answer comes back as rows.
 		[Fact]
 		public void TransactionSendsTheRowsAndReadsTheReply()

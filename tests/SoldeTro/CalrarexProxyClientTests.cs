@@ -76,7 +76,7 @@ namespace SoldeTroTests
 				+ error;
 		}
 
-		// Job 22: the rows are posted as form fields (Base64 values with BinData=1) and the
+		// The rows are posted as form fields (Base64 values with BinData=1) and the
 		// streamed reply comes back to the callback as a table.
 		[Theory]
 		[InlineData(false, "a b&é", "CHAR", "a+b%26%c3%a9", "")]

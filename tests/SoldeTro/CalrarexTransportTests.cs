@@ -25,7 +25,7 @@ namespace SoldeTroTests
 			return new CalrarexTransport[] { client, listener.Accept() };
 		}
 
-		// Job 21: connect, listen and accept, then a message sent on one side arrives on the other
+		// Connect, listen and accept, then a message sent on one side arrives on the other
 		// through the asynchronous receive.
 		[Fact]
 		public void MessageSentArrivesThroughTheAsynchronousReceive()

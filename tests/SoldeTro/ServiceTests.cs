@@ -84,7 +84,7 @@ namespace SoldeTroTests
 			}
 		}
 
-		// Job 23: -n NAME -d reads the service's registry key, opens its log, runs OnInit and
+		// -n NAME -d reads the service's registry key, opens its log, runs OnInit and
 		// OnStart; command 128 raises NewSettingsEvent; stopping waits for the service thread.
 		[Fact]
 		public void ServiceMainStartsFromItsRegistryKeyAndStopWaitsForTheThread()

@@ -442,7 +442,7 @@ namespace SoldeTro.Network
                 MemoryStream msg = new MemoryStream();
                 // Begin marker, protocol version "0000" and length "0000001202" sent as one
                 // 27-byte header, matching the rcvheader size the reader expects.
-                string preamble = "BEGIN_MESSAGE00000000001202";
+                string preamble = BeginMessageString + ProtocolVersion + MsgLengthString;
                 byte[] data = Encoding.ASCII.GetBytes(preamble);
                 msg.Write(data,0,data.Length);
 
@@ -542,7 +542,6 @@ namespace SoldeTro.Network
                 ProtocolVersion.Length +
                 MsgLengthString.Length)];
             byte[] packet = new byte[1202];
-			char[] endmsg = EndMessageString.ToCharArray();
 
             #endregion
 

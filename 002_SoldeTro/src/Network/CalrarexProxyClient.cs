@@ -247,8 +247,6 @@ namespace SoldeTro.Network
                 {
                     string rowLine = new string(buffer, 0, bufferBytesRead);
 
-                    rowLine = rowLine.Substring(0, bufferBytesRead);
-
                     //check for errors
                     if (rowLine.StartsWith("ERR&ERR&"))
                     {

@@ -37,15 +37,15 @@ namespace SoldeTro.Network
 		{
 			// parse the data from the byte array
 			char[] charPacket = new char[1202];
-			System.Text.StringBuilder String1200 = new System.Text.StringBuilder(1202);
+			System.Text.StringBuilder rowBuilder = new System.Text.StringBuilder(1202);
 			string sStringRow;
 			if (Packet == null || Packet.Length < 1202)
 			{
 				throw new ArgumentException("Packet must contain at least 1202 bytes.", "Packet");
 			}
-			Encoding.ASCII.GetChars(Packet, 0, (int)1202, charPacket, 0);
-			String1200.Append(charPacket);
-			sStringRow = String1200.ToString();
+			Encoding.ASCII.GetChars(Packet, 0, 1202, charPacket, 0);
+			rowBuilder.Append(charPacket);
+			sStringRow = rowBuilder.ToString();
 							
 			//Length
 			int length;
@@ -116,13 +116,13 @@ namespace SoldeTro.Network
 		
 		private Byte[] RowToPacket(CalrarexMessageRow row)
 		{ //Creates packet for the network
-			string s1200;
+			string header;
 		
 			// Each field is left-aligned and space-padded to its slot width so the offsets match
 			// RowFromPacket; a longer value would push later fields out of place.
-			s1200 = string.Format("{0,-10}{1,-10}{2,-10}{3,-10}{4,-128}{5,-10}", row.TransID, row.DataValue.Length, row.RowID, row.RowType, row.DataName, row.DataType);
+			header = string.Format("{0,-10}{1,-10}{2,-10}{3,-10}{4,-128}{5,-10}", row.TransID, row.DataValue.Length, row.RowID, row.RowType, row.DataName, row.DataType);
 			Byte[] packet = new Byte[1202];
-			Encoding.ASCII.GetBytes(s1200).CopyTo(packet, 0);
+			Encoding.ASCII.GetBytes(header).CopyTo(packet, 0);
 			// Payload starts at byte 178; bytes after it stay zero, which RowFromPacket relies on
 			// as the terminator when scanning.
 			Array.Copy(row.DataValue, 0, packet, 178, row.DataValue.Length);
