@@ -469,9 +469,9 @@ namespace PelleNia
 
 		private void okButton_Click(object sender, System.EventArgs e)
 		{
-			string strippedPhonenNumber = ValidateCellNumber(cellNumberTextBox.Text);
+			string strippedPhoneNumber = ValidateCellNumber(cellNumberTextBox.Text);
 
-			if (strippedPhonenNumber == null)
+			if (strippedPhoneNumber == null)
 			{
 				cellNumberTextBox.Focus();
 				return;
@@ -479,7 +479,7 @@ namespace PelleNia
 			else
 			{
 				// Writes the normalized number back so the contact below receives it.
-				cellNumberTextBox.Text = strippedPhonenNumber;
+				cellNumberTextBox.Text = strippedPhoneNumber;
 			}
 			if (!ValidateNick())
 			{
@@ -530,7 +530,7 @@ namespace PelleNia
 		/// </summary>
 		private string ValidateCellNumber(string cellNum)
 		{
-			string phonenNumber = "";
+			string phoneNumber = "";
 			// find out if this is a known build
 			if (messageManager.GetBuildName() == "Taltario")
 			{
@@ -543,23 +543,23 @@ namespace PelleNia
 				{
 					if (System.Char.IsDigit(myChar))
 					{
-						phonenNumber += myChar;
+						phoneNumber += myChar;
 					}
 				}
 
-				if (phonenNumber.Length == 10)
+				if (phoneNumber.Length == 10)
 				{
-					if (phonenNumber[0] == '1')
+					if (phoneNumber[0] == '1')
 					{
 						MessageBox.Show(this, messageManager.GetStringResource("General.BadPhoneNumberFormat"), messageManager.ProductNameString);
 						return null;
 					}
 					else
 					{
-						phonenNumber = "1" + phonenNumber;
+						phoneNumber = "1" + phoneNumber;
 					}
 				}
-				if (phonenNumber.Length != 11)
+				if (phoneNumber.Length != 11)
 				{
 					MessageBox.Show(this, messageManager.GetStringResource("General.BadPhoneNumberFormat"), messageManager.ProductNameString);
 					return null;
@@ -567,16 +567,16 @@ namespace PelleNia
 			}
 			else
 			{
-				phonenNumber = cellNum;
+				phoneNumber = cellNum;
 			}
-			string strippedPhonenNumber = Contact.StripPhoneNumber(phonenNumber);
+			string strippedPhoneNumber = Contact.StripPhoneNumber(phoneNumber);
 
 			// Duplicates are found by comparing stripped forms, so differently formatted copies of
 			// one number still clash. The contact being edited is skipped.
 			foreach (Contact contact in messageManager.ContactList.Contacts)
 			{
 
-				if (Contact.StripPhoneNumber(contact.PhoneNumber) == strippedPhonenNumber)
+				if (Contact.StripPhoneNumber(contact.PhoneNumber) == strippedPhoneNumber)
 				{
 					// found a matching phone number now make sure it is not this one
 					if (contact != ContactToEdit)
@@ -586,7 +586,7 @@ namespace PelleNia
 					}
 				}
 			}
-			return phonenNumber;
+			return phoneNumber;
 		}
 
 		private bool ValidateNick()
@@ -642,27 +642,26 @@ namespace PelleNia
 		{
 			int pbH = DestPictureBox.ClientSize.Height;
 			int pbW = DestPictureBox.ClientSize.Width;
-			// newH holds the output width and newW the height, matching Bitmap(width, height).
 			// Example: a 100x80 box and a 400x200 image give 160 wide, which exceeds 100, so the
 			// result is 100x50, keeping the aspect ratio.
-			int newH = pbH * SrcImage.Width / SrcImage.Height;
-			int newW = pbW * SrcImage.Height / SrcImage.Width;
-			if (newH > pbW)
+			int newW = pbH * SrcImage.Width / SrcImage.Height;
+			int newH = pbW * SrcImage.Height / SrcImage.Width;
+			if (newW > pbW)
 			{
 				// Fix the picture's width, adjust its height
-				newH = pbW;
+				newW = pbW;
 			}
 			else
 			{
 				// Fix the picture's height, adjust its width
-				newW = pbH;
+				newH = pbH;
 			}
 			// The copy takes the default 32-bit format: an indexed one (a palette GIF or PNG) can't
 			// be drawn on.
-			Image temp = new Bitmap(newH, newW);
+			Image temp = new Bitmap(newW, newH);
 			Graphics g = Graphics.FromImage(temp);
 
-			g.DrawImage(SrcImage, 0, 0, newH, newW);
+			g.DrawImage(SrcImage, 0, 0, newW, newH);
 			g.Dispose();
 
 			DestPictureBox.Image = temp;
