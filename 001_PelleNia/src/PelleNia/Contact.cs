@@ -155,9 +155,8 @@ namespace PelleNia
 				if (value == null) 
 					return;
 				
-				Contact[] contacts = (Contact[]) value;
 				contactList.Clear();
-				foreach (Contact contact in contacts)
+				foreach (Contact contact in value)
 					contactList.Add(contact);
 			}
 		}
@@ -183,9 +182,8 @@ namespace PelleNia
 				if (value == null) 
 					return;
 				
-				Contact[] contacts = (Contact[]) value;
 				contactList.Clear();
-				foreach (Contact contact in contacts)
+				foreach (Contact contact in value)
 					contactList.Add(contact);
 			}
 		}
@@ -210,10 +208,9 @@ namespace PelleNia
 				if (value == null) 
 					return;
 				
-				ContactGroup[] contacts = (ContactGroup[]) value;
 				groupList.Clear();
-				foreach (ContactGroup contact in contacts)
-					groupList.Add(contact);
+				foreach (ContactGroup group in value)
+					groupList.Add(group);
 			}		
 		}
 
