@@ -1237,21 +1237,21 @@ namespace PelleNia
                 ControlStyles.DoubleBuffer |
                 ControlStyles.ResizeRedraw, true);
 
-			bool tempResult = false;
+			bool firstRun = false;
             if (messageManager.FixedAccount)
             {
-                tempResult = (messageManager.UserNickname == null) ||
+                firstRun = (messageManager.UserNickname == null) ||
                     (messageManager.UserNickname.Length == 0);
             }
             else
             {
-                tempResult = (messageManager.CalrarexAccountString == null) ||
+                firstRun = (messageManager.CalrarexAccountString == null) ||
                     (messageManager.CalrarexAccountString.Length == 0);
             }
             // First run, when the account is not set up. The FixedAccount build checks the
             // nickname; otherwise the account string is checked. startHidden is forced off so the
             // setup dialog is seen.
-            if (tempResult)
+            if (firstRun)
             {
                 startHidden = false;
                 if (messageManager.FixedAccount)
@@ -1438,7 +1438,6 @@ namespace PelleNia
 
         private bool NewerVersion(string testVersion, string thisVersion)
         {
-            string fullVersion;
             string[] testParts;
             string compareString;
             long testVersionValue;
@@ -1446,8 +1445,7 @@ namespace PelleNia
             long thisVersionValue;
 
 
-            fullVersion = testVersion;
-            testParts = fullVersion.Split('.');
+            testParts = testVersion.Split('.');
 
             compareString = String.Format("{0:000}{1:000}{2:000}{3:0000}",
                 int.Parse(testParts[0]),
@@ -1457,8 +1455,7 @@ namespace PelleNia
 
             testVersionValue = long.Parse(compareString);
 
-            fullVersion = thisVersion;
-            thisParts = fullVersion.Split('.');
+            thisParts = thisVersion.Split('.');
 
             compareString = String.Format("{0:000}{1:000}{2:000}{3:0000}",
                 int.Parse(thisParts[0]),
@@ -1480,12 +1477,12 @@ namespace PelleNia
             try
             {
                 string currentVersionString = System.Reflection.Assembly.GetExecutingAssembly().GetName().Version.ToString();
-                string evalPropertiesFile = messageManager.GetBuildName().ToLower();
+                string buildName = messageManager.GetBuildName().ToLower();
 
                 string versionUrl = messageManager.VersionCheckUrl;
                 // VersionCheckUrl is a format string whose {0} takes the lower-cased build name.
                 // The running version is then added as a query parameter.
-                versionUrl = String.Format(versionUrl, evalPropertiesFile);
+                versionUrl = String.Format(versionUrl, buildName);
                 versionUrl = versionUrl + "?current=" + currentVersionString;
                 System.Net.WebRequest request = System.Net.WebRequest.Create(versionUrl);
                 response = request.GetResponse();

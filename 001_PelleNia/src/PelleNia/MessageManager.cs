@@ -139,7 +139,7 @@ namespace PelleNia {
 
 			CalrarexAccountString = GetSetting("account", CalrarexAccountString);
 			CalrarexPasswordHash = GetSetting("key", CalrarexPasswordHash);
-			CalrarexInternalServerName=GetSetting("aspname", CalrarexInternalServerName.ToString() );
+			CalrarexInternalServerName=GetSetting("aspname", CalrarexInternalServerName );
 			SupportGroups = bool.Parse(GetSetting("supportgroups", SupportGroups.ToString() ));
 			SupportIdleTracking = bool.Parse(GetSetting("idletracking", SupportIdleTracking.ToString() ));
 			UseIdleTracking = SupportIdleTracking;
@@ -642,8 +642,8 @@ namespace PelleNia {
 				PhoneNumber = Contact.StripPhoneNumber(PhoneNumber);
 				foreach(ChatForm c in ChatForms) {
 					if (c.ChattingWith.Count==1) {
-						Contact disc = (Contact)c.ChattingWith[0];
-						if (Contact.StripPhoneNumber(disc.PhoneNumber) == PhoneNumber) {
+						Contact contact = (Contact)c.ChattingWith[0];
+						if (Contact.StripPhoneNumber(contact.PhoneNumber) == PhoneNumber) {
 							return c;
 						}
 					}
@@ -782,10 +782,9 @@ namespace PelleNia {
 
 				if ((string)row["DataName"] == "SMSERROR") {
 					string ErrString = Encoding.UTF8.GetString((byte[])row["DataValue"]);
-					string TranslatedErrString = ErrString;
 					// try to undo Calrarex's internal error codes for things like insufficient credit,
 					// which admintool users don't want to see in a text message
-					TranslatedErrString = TranslateErrorString(ErrString);
+					string TranslatedErrString = TranslateErrorString(ErrString);
 				
 					cf.Invoke(new ChatForm.AppendTextToHTMLDelegate(cf.AppendTextToHTML),
 						new string[] {String.Format(GetStringResource("SendMessageContext.ErrorSendingToPhone"), 
@@ -978,20 +977,19 @@ namespace PelleNia {
 		
 		//--------------------------------------------------------------------
 		public string IsValidPhoneNumber(string cellNum) {
-			string cellPhoneNumberTuple = "";
-			cellPhoneNumberTuple = Contact.StripPhoneNumber(cellNum);
-			if (cellPhoneNumberTuple.Length < 9) {
+			string cellPhoneNumber = Contact.StripPhoneNumber(cellNum);
+			if (cellPhoneNumber.Length < 9) {
 				return null;
 			}
 			if (GetBuildName() == "Taltario") {
-				if (cellPhoneNumberTuple.Length == 10)  {
-					cellPhoneNumberTuple = "1" + cellPhoneNumberTuple;
+				if (cellPhoneNumber.Length == 10)  {
+					cellPhoneNumber = "1" + cellPhoneNumber;
 				}
-				if (cellPhoneNumberTuple.Length != 11) {
+				if (cellPhoneNumber.Length != 11) {
 					return null;
 				}
 			}
-			return cellPhoneNumberTuple;				
+			return cellPhoneNumber;				
 		}
 
 		private IdleTracker idleTracker;
@@ -1039,18 +1037,18 @@ namespace PelleNia {
 			
 			
 			Assembly EmbeddedAssembly = Assembly.GetExecutingAssembly();
-			Stream readmeStream = EmbeddedAssembly.GetManifestResourceStream(Name);
-			if (readmeStream == null) {
+			Stream textStream = EmbeddedAssembly.GetManifestResourceStream(Name);
+			if (textStream == null) {
 				Name = string.Format("{0}.{1}-{2}.txt", AssemblyName,
 					BaseName, Thread.CurrentThread.CurrentUICulture.TwoLetterISOLanguageName);
-				readmeStream = EmbeddedAssembly.GetManifestResourceStream(Name);
-				if (readmeStream == null) {
+				textStream = EmbeddedAssembly.GetManifestResourceStream(Name);
+				if (textStream == null) {
 					Name = string.Format("{0}.{1}.txt", AssemblyName,
 						BaseName, Thread.CurrentThread.CurrentUICulture.TwoLetterISOLanguageName);
-					readmeStream = EmbeddedAssembly.GetManifestResourceStream(Name);
+					textStream = EmbeddedAssembly.GetManifestResourceStream(Name);
 				}
 			}
-			return readmeStream;
+			return textStream;
 		}
 	}
 }

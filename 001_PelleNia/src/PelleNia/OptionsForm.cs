@@ -1549,12 +1549,12 @@ namespace PelleNia
             Encoder enc = System.Text.Encoding.ASCII.GetEncoder();
 
            // Create a buffer large enough to hold the string
-           byte[] unicodeText = new byte[str.Length];
-            enc.GetBytes(str.ToCharArray(), 0, str.Length, unicodeText, 0, true);
+           byte[] asciiText = new byte[str.Length];
+            enc.GetBytes(str.ToCharArray(), 0, str.Length, asciiText, 0, true);
 
             // Now that we have a byte array we can ask the CSP to hash it
             MD5 md5 = new MD5CryptoServiceProvider();
-            byte[] result = md5.ComputeHash(unicodeText);
+            byte[] result = md5.ComputeHash(asciiText);
 
             // Build the final string by converting each byte
             // into hex and appending it to a StringBuilder
