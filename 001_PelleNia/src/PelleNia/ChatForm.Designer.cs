@@ -719,7 +719,7 @@ namespace PelleNia
 				chatHistory.Insert(0, 
 					String.Format(messageManager.GetStringResource("ChatForm.WelcomeHtml"), 
 					fontComboBox.SelectedItem.ToString(), 
-					((int)(fontSizeComboBox.SelectedIndex+1)).ToString(), 
+					(fontSizeComboBox.SelectedIndex+1).ToString(), 
 					chattingWithNickList
 					)  // String.Format
 				);  // Insert()
@@ -765,7 +765,7 @@ namespace PelleNia
 
 		private void ChatForm_Paint(object sender, System.Windows.Forms.PaintEventArgs e)
 		{
-			messageManager.PaintGradient((Form)this, e);
+			messageManager.PaintGradient(this, e);
 		}
 
 		public static String GetPrefixText(MessageManager mm) {
@@ -884,7 +884,7 @@ namespace PelleNia
 			unicodeCheckBox.Checked = messageManager.UseUnicode;
 
 			foundFont = false;
-			for (int i=0; i<5; i++) {
+			for (int i=0; i<htmlFontSizeStrings.Length; i++) {
 				if (messageManager.ChatFontSize == htmlFontSizeStrings[i]) {
 					fontSizeComboBox.SelectedIndex = i;
 					foundFont = true;
@@ -958,7 +958,7 @@ namespace PelleNia
 			if (chatHistory.Count == 0) {
 				chatHistory.Add(
 					String.Format(messageManager.GetStringResource("ChatForm.WelcomeHtml"), fontComboBox.SelectedItem.ToString(), 
-					((int)(fontSizeComboBox.SelectedIndex+1)).ToString(), chattingWithNickList)  // String.Format
+					(fontSizeComboBox.SelectedIndex+1).ToString(), chattingWithNickList)  // String.Format
 				);
 			}
 			
@@ -1023,7 +1023,7 @@ namespace PelleNia
 			chatHistory.Clear();
 			chatHistory.Add(
 				String.Format(messageManager.GetStringResource("ChatForm.WelcomeHtml"), fontComboBox.SelectedItem.ToString(), 
-				((int)(fontSizeComboBox.SelectedIndex+1)).ToString(), chattingWithNickList)  // String.Format
+				(fontSizeComboBox.SelectedIndex+1).ToString(), chattingWithNickList)  // String.Format
 			);
 			RenderHTML();
 		}
