@@ -15,7 +15,7 @@ using Xunit;
 
 namespace PelleNiaTests
 {
-	// Jobs 11 (RSS alerts), 12 (reminders) and 15 (peer-to-peer pickup), and AlertThread's rules.
+	// RSS alerts, reminders and peer-to-peer pickup, and AlertThread's rules.
 	public class AlertTests
 	{
 		// A file beside ContactList.xml, where MessageManager keeps feeds.xml and Reminders.xml.

@@ -10,8 +10,9 @@ using Xunit;
 
 namespace PelleNiaTests
 {
-	// The chat window, sending and receiving (jobs 5 to 8, 13 and 14). Numbers 5557300xxx are
-	// this file's own, so the gateway's CLIENTDATA memory of other tests can't reach them.
+	// The chat window, sending and receiving, text to speech and idle forwarding. Numbers
+	// 5557300xxx are this file's own, so the gateway's CLIENTDATA memory of other tests can't
+	// reach them.
 	public class ChatTests
 	{
 		static string Text(object form, string control)

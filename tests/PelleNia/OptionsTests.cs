@@ -9,7 +9,7 @@ using Xunit;
 
 namespace PelleNiaTests
 {
-	// Job 9: the options dialog, what it keeps, and OptionsForm's MD5.
+	// The options dialog, what it keeps, and OptionsForm's MD5.
 	public class OptionsTests
 	{
 		// MainForm's options menu; the event is set once the dialog and what follows it are done.

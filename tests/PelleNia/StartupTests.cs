@@ -16,7 +16,7 @@ using Xunit;
 
 namespace PelleNiaTests
 {
-	// Jobs 1, 2, 16, 17, 18 and 19: start, first run, credits, About, the update check, the balloon.
+	// Start, first run, credits, About, the update check, the balloon.
 	public class StartupTests
 	{
 		static readonly string Version = typeof(MainForm).Assembly.GetName().Version.ToString();
