@@ -1,6 +1,6 @@
 #!/usr/bin/env bash
 # Starts the gateway stand-in on this machine and PelleNia against it.
-#   bash 001_PelleNia/start.sh [PORT [/tray]]
+#   bash PelleNia/start.sh [PORT [/tray]]
 # The stand-in's accounts come from $PELLENIA_ACCOUNTS (lines "account md5-of-password");
 # without it, one account "demo" with the password "demo" is made.
 set -euo pipefail
@@ -28,7 +28,7 @@ k.Close();"
 # product.dat sits beside PelleNia.exe, which starts from that folder. Mono names another Mono
 # process after its runtime binary, so the runtime runs under PelleNia's name: that is what
 # MainForm's second-instance check looks for.
-cd 001_PelleNia/bin/Debug/net48
+cd PelleNia/bin/Debug/net48
 cp -f "$(readlink -f "$(command -v mono)")" PelleNia
 if [ -n "${DISPLAY:-}" ]; then
 	./PelleNia PelleNia.exe "$@"
